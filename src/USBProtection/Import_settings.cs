@@ -612,14 +612,13 @@ namespace USBProtection
 
                             if (Minimize != null || Minimize != "")
                             {
-                                // The old shortcut is looked for in the "system" subfolder of the
-                                // System folder, while the new one is created directly in the
-                                // System folder.
-                                string oldShortcutPath = systemStartupFolderPath + "\\system" + "\\" + Minimize + ".lnk";
+                                // The old shortcut is looked for in the System folder, where the
+                                // new one is created.
+                                string oldShortcutPath = systemStartupFolderPath + "\\" + Minimize + ".lnk";
                                 // IsInsideFolder keeps a name taken from the registry or the file
                                 // from resolving outside the target folder; e.g. a name "..\x"
                                 // resolves to the parent folder and is refused.
-                                if (IsInsideFolder(systemStartupFolderPath + "\\system", oldShortcutPath) && File.Exists(oldShortcutPath))
+                                if (IsInsideFolder(systemStartupFolderPath, oldShortcutPath) && File.Exists(oldShortcutPath))
                                 {
                                     File.Delete(oldShortcutPath);
 
