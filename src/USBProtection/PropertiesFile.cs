@@ -311,10 +311,11 @@ namespace USBProtection
             else
             {
                 // A missing value comes back as null and Convert turns it into 0, so a missing
-                // value reads as the monitor being off. Only stMon and chkUsb are read here, so
-                // ChkCdMon and ChkLanMon keep whatever they already held.
+                // value reads as the monitor being off.
                 PropertiesFile.ChooseMonitor = Convert.ToInt16(GetAppStw.GetValue("stMon", null));
                 PropertiesFile.ChkUsbMon = Convert.ToInt16(GetAppStw.GetValue("chkUsb", null));
+                PropertiesFile.ChkCdMon = Convert.ToInt16(GetAppStw.GetValue("chkCd", null));
+                PropertiesFile.ChkLanMon = Convert.ToInt16(GetAppStw.GetValue("chkLan", null));
                 GetAppStw.Close();
             }
 
@@ -375,6 +376,7 @@ namespace USBProtection
                 CreateStwPrpt.SetValue("Cc", 1, RegistryValueKind.DWord);
                 CreateStwPrpt.SetValue("Dc", 4, RegistryValueKind.DWord);
 
+                CreateStwPrpt.Close();
             }
             catch (Exception Read_UsbBkUp_Path_Err)
             {
@@ -395,10 +397,10 @@ namespace USBProtection
             {
                 //create call
                 this.CreateOptionReg();
-                // Fallback values used when the key is missing. UsbLogSize is 10 here, but
-                // CreateOptionReg writes 12 for "Ba", so the next load returns 12.
+                // Fallback values used when the key is missing. They match the defaults just
+                // written by CreateOptionReg.
                 PropertiesFile.UsbBackUpPath = AppPath;
-                PropertiesFile.UsbLogSize = 10;
+                PropertiesFile.UsbLogSize = 12;
                 PropertiesFile.UsbLogNum = 1;
                 PropertiesFile.UsbLogCurrSize = 4;
 
