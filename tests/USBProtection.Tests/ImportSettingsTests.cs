@@ -71,7 +71,7 @@ namespace USBProtection.Tests
         /// Shows the dialog as the host program does, runs the steps once it is up, and closes it
         /// if they did not. Returns true when the steps closed it.
         /// </summary>
-        static bool Run(Import_settings dialog, System.Action steps)
+        static bool Run(Import_settings dialog, Action steps)
         {
             bool closed = false;
             dialog.FormClosing += delegate { closed = true; };
