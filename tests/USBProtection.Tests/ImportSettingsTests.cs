@@ -103,7 +103,7 @@ namespace USBProtection.Tests
             }
             Assert.Empty(Keys(""));
         }
-    
+
         [Fact]
         public void Open_file_ticks_the_sections_that_the_file_holds()
         {
@@ -131,7 +131,7 @@ namespace USBProtection.Tests
                 });
             }
         }
-    
+
         [Fact]
         public void Apply_writes_the_ticked_sections_and_sets_the_monitor_flags()
         {
