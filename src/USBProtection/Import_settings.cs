@@ -201,6 +201,7 @@ namespace USBProtection
 
                     StreamReader sr1 = new StreamReader(Filepath);
                     string streamread = sr1.ReadToEnd();
+                    sr1.Close();
 
                     // The file is accepted only when its raw text begins with the Base64 form of
                     // this fixed string. Otherwise nothing is parsed and Apply stays disabled.
@@ -213,7 +214,6 @@ namespace USBProtection
                     if (streamread.StartsWith(check))
                     {
                         Decryptdata(streamread);
-                        sr1.Close();
 
 
                         // Parses the decoded text line by line. Separator lines containing "====="
