@@ -580,8 +580,8 @@ namespace USBProtection
                     key1.SetValue("SFtpLog", imp_Ftplogvalue, RegistryValueKind.DWord);
                     key1.SetValue("SFtpImage", imp_FtpImagevalue, RegistryValueKind.DWord);
                     key1.SetValue("Sftp_logformat", imp_ftp_logformat, RegistryValueKind.DWord);
-                    key1.Close();
                 }
+                key1.Close();
             }
             catch
             {
