@@ -717,11 +717,12 @@ namespace USBProtection
 
         /// <summary>
         /// OK does the same as Apply, but closes the dialog afterwards whether or not a file was
-        /// chosen or the import succeeded.
+        /// accepted or the import succeeded. A rejected file leaves every section disabled, and
+        /// then OK imports nothing.
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
-            if (txt_filepath.Text != "")
+            if (txt_filepath.Text != "" && (chk_General_setting.Enabled || chk_emailsetting.Enabled || chk_ftpsetting.Enabled))
             {
                 try
                 {
