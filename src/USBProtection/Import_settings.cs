@@ -517,7 +517,7 @@ namespace USBProtection
             {
                 try
                 {
-                    RegistryKey key2 = Registry.LocalMachine.CreateSubKey("Software\\" + "\\SYSGaurd" + "\\" + "\\SEmail");
+                    RegistryKey key2 = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYSGaurd\SEmail");
                     key2.SetValue("SCC", imp_CC_user, RegistryValueKind.ExpandString);
 
                     key2.SetValue("SEmailidFrom", imp_email_idfrom, RegistryValueKind.ExpandString);
@@ -547,7 +547,7 @@ namespace USBProtection
             {
                 try
                 {
-                    RegistryKey key3 = Registry.LocalMachine.CreateSubKey("Software\\" + "\\SYSGaurd" + "\\" + "\\FTP");
+                    RegistryKey key3 = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYSGaurd\FTP");
                     key3.SetValue("SftpDirectory", imp_ftp_direcory, RegistryValueKind.ExpandString);
                     key3.SetValue("Sftppassword", imp_ftp_password, RegistryValueKind.ExpandString);
                     key3.SetValue("SFtpServer", imp_ftp_server, RegistryValueKind.ExpandString);
@@ -566,7 +566,7 @@ namespace USBProtection
             {
                 // This block runs whatever the General checkbox says. Only the values for the
                 // ticked email or FTP sections are written.
-                RegistryKey key1 = Registry.LocalMachine.CreateSubKey("Software\\" + "\\SYSGaurd" + "\\" + "\\SWebcamSett");
+                RegistryKey key1 = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYSGaurd\SWebcamSett");
                 if (chk_emailsetting.Checked)
                 {
                     // DWord values are converted from the parsed strings, so each must be decimal
@@ -638,7 +638,7 @@ namespace USBProtection
                         }
                     }
 
-                    RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\\SYSGaurd\\SettApp");
+                    RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYSGaurd\SettApp");
                     // Every value in this key except StartWd is written as DWord, so these fields
                     // must hold decimal integer text. One bad value throws and skips the rest of
                     // this block, while values already written stay written.

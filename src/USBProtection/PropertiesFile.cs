@@ -273,7 +273,7 @@ namespace USBProtection
             try
             {
                 //create reg object
-                RegistryKey CreateAppStw = Registry.LocalMachine.CreateSubKey("SOFTWARE\\\\SYSGaurd\\\\SetAppStw");
+                RegistryKey CreateAppStw = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYSGaurd\SetAppStw");
                 //create values
                 CreateAppStw.SetValue("stMon", 1, RegistryValueKind.DWord);
                 CreateAppStw.SetValue("chkUsb", 1, RegistryValueKind.DWord);
@@ -295,7 +295,7 @@ namespace USBProtection
         {
             // Opened writable even though this method only reads, so it needs the same HKLM write
             // access as saving.
-            RegistryKey GetAppStw = Registry.LocalMachine.OpenSubKey("SOFTWARE\\\\SYSGaurd\\\\SetAppStw", true);
+            RegistryKey GetAppStw = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\SetAppStw", true);
             //check reg exist or not
             if (GetAppStw == null)
             {
@@ -325,7 +325,7 @@ namespace USBProtection
         /// </summary>
         public void SetAppSettReg()
         {
-            RegistryKey CreateAppStw = Registry.LocalMachine.OpenSubKey("SOFTWARE\\\\SYSGaurd\\\\SetAppStw", true);
+            RegistryKey CreateAppStw = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\SetAppStw", true);
 
             // An existing key with no values gets the defaults first. The lines below then
             // overwrite all four with the current static fields.
@@ -354,7 +354,7 @@ namespace USBProtection
             try
             {
                 //create reg object
-                RegistryKey CreateStwPrpt = Registry.LocalMachine.CreateSubKey("SOFTWARE\\\\SYSGaurd\\\\StwPrpt");
+                RegistryKey CreateStwPrpt = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYSGaurd\StwPrpt");
                 //creat ekeys
                 CreateStwPrpt.SetValue("Aa", AppPath, RegistryValueKind.ExpandString);
                 // Value names follow a letter scheme. The first letter picks the field (A path, B
@@ -391,7 +391,7 @@ namespace USBProtection
             //app startup path
             string AppPath = Application.StartupPath;
             //read registry
-            RegistryKey GetStwPrpt = Registry.LocalMachine.OpenSubKey("SOFTWARE\\\\SYSGaurd\\\\StwPrpt", true);
+            RegistryKey GetStwPrpt = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\StwPrpt", true);
             //check reg exist or not
             if (GetStwPrpt == null)
             {
@@ -447,15 +447,13 @@ namespace USBProtection
         /// </summary>
         public void SetOptionReg()
         {
-            // Registry key names are case-insensitive, so "StwPrPt" opens the same key that the
-            // other methods name "StwPrpt".
-            RegistryKey CreateStwPrpt = Registry.LocalMachine.OpenSubKey("SOFTWARE\\\\SYSGaurd\\\\StwPrPt", true);
+            RegistryKey CreateStwPrpt = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\StwPrpt", true);
             if (CreateStwPrpt == null)
             {
                 // Writes the defaults first and then reopens the key, because CreateOptionReg does
                 // not return the key it made. Every value is then overwritten below.
                 this.CreateOptionReg();
-                CreateStwPrpt = Registry.LocalMachine.OpenSubKey("SOFTWARE\\\\SYSGaurd\\\\StwPrPt", true);
+                CreateStwPrpt = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\StwPrpt", true);
             }
            
                 //set values
