@@ -642,23 +642,23 @@ namespace USBProtection
                     // Every value in this key except StartWd is written as DWord, so these fields
                     // must hold decimal integer text. One bad value throws and skips the rest of
                     // this block, while values already written stay written.
-                    key.SetValue("StartMon", ((StartMon)), RegistryValueKind.DWord);
-                    key.SetValue("AOUI", ((AOUI)), RegistryValueKind.DWord);
-                    key.SetValue("HAppF", ((HAppF)), RegistryValueKind.DWord);
-                    key.SetValue("SMenuI", ((SMenuI)), RegistryValueKind.DWord);
-                    key.SetValue("DeskIn", ((DeskIn)), RegistryValueKind.DWord);
-                    key.SetValue("RWinStart", ((RWinStart)), RegistryValueKind.DWord);
+                    key.SetValue("StartMon", StartMon, RegistryValueKind.DWord);
+                    key.SetValue("AOUI", AOUI, RegistryValueKind.DWord);
+                    key.SetValue("HAppF", HAppF, RegistryValueKind.DWord);
+                    key.SetValue("SMenuI", SMenuI, RegistryValueKind.DWord);
+                    key.SetValue("DeskIn", DeskIn, RegistryValueKind.DWord);
+                    key.SetValue("RWinStart", RWinStart, RegistryValueKind.DWord);
 
-                    key.SetValue("HStart", ((HStart)), RegistryValueKind.DWord);
+                    key.SetValue("HStart", HStart, RegistryValueKind.DWord);
 
                     key.SetValue("StartWd", StartWd, RegistryValueKind.ExpandString);
-                    key.SetValue("Logformat", ((Logformat)), RegistryValueKind.DWord);
+                    key.SetValue("Logformat", Logformat, RegistryValueKind.DWord);
 
-                    key.SetValue("DiUSB", (DiUSB), RegistryValueKind.DWord);
-                    key.SetValue("EnUSB", ((EnUSB)), RegistryValueKind.DWord);
-                    key.SetValue("FupUSB", ((FupUSB)), RegistryValueKind.DWord);
-                    key.SetValue("ReUSB", ((ReUSB)), RegistryValueKind.DWord);
-                    key.SetValue("MonUSB", ((MonUSB)), RegistryValueKind.DWord);
+                    key.SetValue("DiUSB", DiUSB, RegistryValueKind.DWord);
+                    key.SetValue("EnUSB", EnUSB, RegistryValueKind.DWord);
+                    key.SetValue("FupUSB", FupUSB, RegistryValueKind.DWord);
+                    key.SetValue("ReUSB", ReUSB, RegistryValueKind.DWord);
+                    key.SetValue("MonUSB", MonUSB, RegistryValueKind.DWord);
                     key.Close();
                 }
                 catch
