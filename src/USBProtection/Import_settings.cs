@@ -205,11 +205,9 @@ namespace USBProtection
 
                     // The file is accepted only when its raw text begins with the Base64 form of
                     // this fixed string. Otherwise nothing is parsed and Apply stays disabled.
-                    string check = string.Empty;
                     string stringToEncode = "Config File ELTETIX SOFTWARE PVT LTD";
-                    byte[] encode_string = new byte[stringToEncode.Length];
-                    encode_string = Encoding.UTF8.GetBytes(stringToEncode);
-                    check=Convert.ToBase64String(encode_string);
+                    byte[] encode_string = Encoding.UTF8.GetBytes(stringToEncode);
+                    string check = Convert.ToBase64String(encode_string);
 
                     if (streamread.StartsWith(check))
                     {
@@ -220,7 +218,6 @@ namespace USBProtection
                         // are skipped, and so are blank lines.
                         StringReader sr = new StringReader(decryptpwd);
                         string line = string.Empty;
-                        int i = 0;
                         while ((line = sr.ReadLine()) != null)
                         {
                             string s = line;
@@ -228,7 +225,6 @@ namespace USBProtection
                             {
                                 if (line.Trim().Length != 0)
                                 {
-                                    i++;
                                     // Only lines holding the "#YD#" separator carry a value. The
                                     // value is the text after the first separator, and anything
                                     // after a second one is dropped; e.g. "SPort#YD#587" gives
