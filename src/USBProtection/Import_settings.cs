@@ -105,26 +105,26 @@ namespace USBProtection
         public string sp = "0";
 
         /// <summary>
-        /// Decryptdata leaves its result here as well as returning it. The browse handler reads
+        /// DecodeData leaves its result here as well as returning it. The browse handler reads
         /// this field rather than the return value, so both must stay in step.
         /// </summary>
-        string decryptpwd = string.Empty;
+        string decodedText = string.Empty;
         /// <summary>
         /// Base64-decodes the text and reads the bytes as UTF-8. Invalid Base64 throws
         /// FormatException to the caller. Byte sequences that are not valid UTF-8 come out as
         /// replacement characters rather than failing.
         /// </summary>
-        String Decryptdata(String strmsg)
+        String DecodeData(String strmsg)
         {
-            decryptpwd = string.Empty;
-            System.Text.UTF8Encoding encodepwd = new System.Text.UTF8Encoding();
-            System.Text.Decoder utf8Decode = encodepwd.GetDecoder();
+            decodedText = string.Empty;
+            System.Text.UTF8Encoding utf8Encoding = new System.Text.UTF8Encoding();
+            System.Text.Decoder utf8Decode = utf8Encoding.GetDecoder();
             byte[] todecode_byte = Convert.FromBase64String(strmsg);
             int charCount = utf8Decode.GetCharCount(todecode_byte, 0, todecode_byte.Length);
             char[] decoded_char = new char[charCount];
             utf8Decode.GetChars(todecode_byte, 0, todecode_byte.Length, decoded_char, 0);
-            decryptpwd = new String(decoded_char);
-            return decryptpwd;
+            decodedText = new String(decoded_char);
+            return decodedText;
 
         }
 
@@ -211,12 +211,12 @@ namespace USBProtection
 
                     if (streamread.StartsWith(check))
                     {
-                        Decryptdata(streamread);
+                        DecodeData(streamread);
 
 
                         // Parses the decoded text line by line. Separator lines containing "====="
                         // are skipped, and so are blank lines.
-                        StringReader sr = new StringReader(decryptpwd);
+                        StringReader sr = new StringReader(decodedText);
                         string line = string.Empty;
                         while ((line = sr.ReadLine()) != null)
                         {
