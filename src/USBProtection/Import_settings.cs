@@ -158,11 +158,11 @@ namespace USBProtection
                         chkLan.SetValue("chkLan", 1, RegistryValueKind.DWord);
                         chkLan.Close();
                     }
-                    RegistryKey Startup = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\SetAppStw", true);
-                    if (Startup != null)
+                    RegistryKey chkCd = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\SetAppStw", true);
+                    if (chkCd != null)
                     {
-                        Startup.SetValue("chkCd", 1, RegistryValueKind.DWord);
-                        Startup.Close();
+                        chkCd.SetValue("chkCd", 1, RegistryValueKind.DWord);
+                        chkCd.Close();
                     }
                 }
             }
@@ -598,19 +598,19 @@ namespace USBProtection
                     // a startup shortcut.
                     if (StartWd != "" && StartWd != null)
                     {
-                        RegistryKey chkCd = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\SettApp", true);
-                        if (chkCd != null)
+                        RegistryKey settApp = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\SettApp", true);
+                        if (settApp != null)
                         {
                             // The previous shortcut name is read from the registry before the
                             // StartWd value is overwritten further down, so this read must stay
                             // ahead of that write.
-                            string Minimize = chkCd.GetValue("StartWd", "").ToString();
+                            string oldStartWd = settApp.GetValue("StartWd", "").ToString();
 
-                            if (Minimize != null || Minimize != "")
+                            if (oldStartWd != null || oldStartWd != "")
                             {
                                 // The old shortcut is looked for in the System folder, where the
                                 // new one is created.
-                                string oldShortcutPath = systemStartupFolderPath + "\\" + Minimize + ".lnk";
+                                string oldShortcutPath = systemStartupFolderPath + "\\" + oldStartWd + ".lnk";
                                 // IsInsideFolder keeps a name taken from the registry or the file
                                 // from resolving outside the target folder; e.g. a name "..\x"
                                 // resolves to the parent folder and is refused.
@@ -736,11 +736,11 @@ namespace USBProtection
                         chkLan.SetValue("chkLan", 1, RegistryValueKind.DWord);
                         chkLan.Close();
                     }
-                    RegistryKey Startup = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\SetAppStw", true);
-                    if (Startup != null)
+                    RegistryKey chkCd = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SYSGaurd\SetAppStw", true);
+                    if (chkCd != null)
                     {
-                        Startup.SetValue("chkCd", 1, RegistryValueKind.DWord);
-                        Startup.Close();
+                        chkCd.SetValue("chkCd", 1, RegistryValueKind.DWord);
+                        chkCd.Close();
                     }
                 }
             }
