@@ -437,20 +437,20 @@ namespace USBProtection
                                         //Port Blocking
                                         if (s.StartsWith("Ba"))
                                         {
-                                            string[] ReUSB1 = System.Text.RegularExpressions.Regex.Split(s, "#YD#", System.Text.RegularExpressions.RegexOptions.Compiled);
-                                            ba = ReUSB1[1].ToString();
+                                            string[] Ba_Value = System.Text.RegularExpressions.Regex.Split(s, "#YD#", System.Text.RegularExpressions.RegexOptions.Compiled);
+                                            ba = Ba_Value[1].ToString();
                                         }
                                         // StartsWith is case-sensitive, so "st" and "sp" do not
                                         // match lines such as "StartMon" or "SPort".
                                         if (s.StartsWith("st"))
                                         {
-                                            string[] ReUSB1 = System.Text.RegularExpressions.Regex.Split(s, "#YD#", System.Text.RegularExpressions.RegexOptions.Compiled);
-                                            st = ReUSB1[1].ToString();
+                                            string[] st_Value = System.Text.RegularExpressions.Regex.Split(s, "#YD#", System.Text.RegularExpressions.RegexOptions.Compiled);
+                                            st = st_Value[1].ToString();
                                         }
                                         if (s.StartsWith("sp"))
                                         {
-                                            string[] ReUSB1 = System.Text.RegularExpressions.Regex.Split(s, "#YD#", System.Text.RegularExpressions.RegexOptions.Compiled);
-                                            sp = ReUSB1[1].ToString();
+                                            string[] sp_Value = System.Text.RegularExpressions.Regex.Split(s, "#YD#", System.Text.RegularExpressions.RegexOptions.Compiled);
+                                            sp = sp_Value[1].ToString();
                                         }
 
                                     }
@@ -663,23 +663,23 @@ namespace USBProtection
                 }
 
 
-                //disblae usb
+                //disable usb
                 try
                 {
                     // Ba goes under the application key first. Then come the USB storage driver
                     // start type (UsbStor\Start) and removable storage write protection
                     // (StorageDevicePolicies\WriteProtect), both of which Windows itself reads. A
                     // failure part-way leaves the earlier values in place.
-                    RegistryKey key_disblabe = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYSGaurd\StwPrpt");
-                    key_disblabe.SetValue("Ba", ba, RegistryValueKind.DWord);
-                    key_disblabe.Close();
+                    RegistryKey key_disable = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYSGaurd\StwPrpt");
+                    key_disable.SetValue("Ba", ba, RegistryValueKind.DWord);
+                    key_disable.Close();
 
-                    RegistryKey subFKey = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\UsbStor");
-                    subFKey.SetValue("Start", st, RegistryValueKind.DWord);
-                    subFKey.Close();
-                    RegistryKey subFKey2 = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\StorageDevicePolicies");
-                    subFKey2.SetValue("WriteProtect", sp, RegistryValueKind.DWord);
-                    subFKey2.Close();
+                    RegistryKey usbStor = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\UsbStor");
+                    usbStor.SetValue("Start", st, RegistryValueKind.DWord);
+                    usbStor.Close();
+                    RegistryKey storageDevicePolicies = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\StorageDevicePolicies");
+                    storageDevicePolicies.SetValue("WriteProtect", sp, RegistryValueKind.DWord);
+                    storageDevicePolicies.Close();
                 }
                 catch
                 {
