@@ -283,9 +283,9 @@ namespace USBProtection
                 CreateAppStw.Close();
 
             }
-            catch (Exception Read_UsbBkUp_Path_Err)
+            catch (Exception Create_Reg_Err)
             {
-                MessageBox.Show("Exception : in CreateAppSettReg() in properties class \n" + Read_UsbBkUp_Path_Err.Message);
+                MessageBox.Show("Exception : in CreateAppSettReg() in properties class \n" + Create_Reg_Err.Message);
             }
         }
         /// <summary>
@@ -378,9 +378,9 @@ namespace USBProtection
 
                 CreateStwPrpt.Close();
             }
-            catch (Exception Read_UsbBkUp_Path_Err)
+            catch (Exception Create_Reg_Err)
             {
-                MessageBox.Show("Exception : in CreateOptionReg() in properties class \n" + Read_UsbBkUp_Path_Err.Message);
+                MessageBox.Show("Exception : in CreateOptionReg() in properties class \n" + Create_Reg_Err.Message);
             }
         }
         /// <summary>
