@@ -6,13 +6,13 @@ using Microsoft.Win32;
 
 namespace USBProtection
 {
+    /// <summary>
+    /// Dialog that reads an exported .utp settings file, ticks the sections it holds, and
+    /// writes the ticked sections into HKEY_LOCAL_MACHINE. The public fields below hold the
+    /// values parsed from the file between the browse step and the apply step.
+    /// </summary>
     public partial class Import_settings : Form
     {
-        /// <summary>
-        /// Dialog that reads an exported .utp settings file, ticks the sections it holds, and
-        /// writes the ticked sections into HKEY_LOCAL_MACHINE. The public fields below hold the
-        /// values parsed from the file between the browse step and the apply step.
-        /// </summary>
         public int import_set_value = 0;
 
         public Import_settings()
